@@ -16,6 +16,8 @@ public static class Host
         ["inicio"] = Title, ["splash"] = Splash, ["video2"] = Video2, ["main"] = House,
     };
 
+    static readonly AudioClip Casa = new AudioClip { name = "casa" };
+
     public static readonly string[] Garments =
     {
         "CABELLO_01_a", "ZAPATOS_02_a", "CAMISA_01", "PANTALONES_03",
@@ -184,7 +186,7 @@ public static class Host
         Label("TextoMonedas", Ui("Monedas", null, typeof(ponMonedas)).transform);
 
         var musica = Make("Musica").AddComponent<CambiaMusica>();
-        musica.cancion = new AudioClip { name = "casa" };
+        musica.cancion = Casa;
         musica.principal = true;
         musica.musSi = new Sprite { name = "musica si" };
         musica.musNo = new Sprite { name = "musica no" };
