@@ -193,8 +193,11 @@ public static class Host
         musica.musica = Ui("BotonMusica", null, typeof(Button), typeof(Image)).GetComponent<Button>();
         musica.musica.image = musica.musica.GetComponent<Image>();
 
+        var camara = Make("Main Camera", null, typeof(Camera), typeof(DragAndDrop));
+        camara.tag = "MainCamera";
+        Make("Boca", null, typeof(AudioSource), typeof(BoxCollider)).transform.position = new Vector3(0, -3, 10);
         var comidas = Engine.Prefab("Comidas");
-        Make("comidaManzana", comidas.transform, typeof(Comida), typeof(BoxCollider));
+        Make("comidaManzana", comidas.transform, typeof(Comida), typeof(BoxCollider)).transform.localPosition = new Vector3(0, 0, 10);
         Make("Alimentos", null, typeof(GeneraAlimento)).GetComponent<GeneraAlimento>().alimentos = comidas;
         Make("Ropa", null, typeof(CambiaRopa));
     }

@@ -78,7 +78,7 @@ namespace UnityEngine
             if (mouseDown && (pressed = Hit()) != null) pressed.SendMessage("OnMouseDown");
             if (mouseUp && pressed != null) { pressed.SendMessage("OnMouseUp"); pressed = null; }
             var live = Behaviours().ToList();
-            foreach (var b in live.Where(b => !b.started)) { b.started = true; Call(b, "Start", null); }
+            foreach (var b in live.Where(b => !b.started && Live(b))) { b.started = true; Call(b, "Start", null); }
             foreach (var b in live.Where(b => Live(b))) Call(b, "Update", null);
             foreach (var co in coroutines.ToList())
             {
