@@ -37,10 +37,8 @@ public class BloqueArkanoid : MonoBehaviour
 
 				GameObject.Find("Player").GetComponent<mueveConDedo>().puntosSum();
 				Destroy(gameObject);
+				GameObject.Find("GeneraBloques").GetComponent<PonBloques>().restarBloques();
 			}
-
-			// Runs on every hit of a destructible block, not only the one that destroys it.
-			GameObject.Find("GeneraBloques").GetComponent<PonBloques>().restarBloques();
 		}
 		else
 		{
