@@ -84,6 +84,7 @@ public class GyroCamera : MonoBehaviour
             background.rectTransform.localEulerAngles = new Vector3(0, 0, orient);
 
 
+            checaDireccion();
             // Yaw drops by 2.3 × the unbiased Y rotation rate every frame. Pitch comes from x and
             // roll is kept at zero.
             transform.rotation = Quaternion.Euler(x, transform.eulerAngles.y - (gyro.rotationRateUnbiased.y * 2.3f), 0);
