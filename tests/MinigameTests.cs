@@ -83,7 +83,9 @@ public class MinigameTests
         Engine.Frame();
         Assert.False(balon);
         balon = GameObject.Find("Sphere");
-        balon.SendMessage("OnMouseUp");
+        Engine.PressMouse(new Vector2(540, 960));
+        Engine.Frame();
+        Engine.ReleaseMouse(new Vector2(540, 960));
         Engine.Frames(301);
         Assert.False(balon);
         Assert.NotNull(GameObject.Find("Sphere"));

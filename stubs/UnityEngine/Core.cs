@@ -96,7 +96,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public virtual Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponentsInChildren<T>() => transform.GetComponentsInChildren<T>();

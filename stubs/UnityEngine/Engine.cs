@@ -58,7 +58,11 @@ namespace UnityEngine
             return g;
         }
 
-        public static void Register(string path, Object asset) => resources[path] = asset;
+        public static void Register(string path, Object asset)
+        {
+            if (asset is GameObject g) g.prefab = true;
+            resources[path] = asset;
+        }
 
         public static void PressMouse(Vector2 screen) { Input.mousePosition = screen; mouseDown = true; }
         public static void ReleaseMouse(Vector2 screen) { Input.mousePosition = screen; mouseUp = true; }

@@ -150,6 +150,6 @@ namespace UnityEngine
         /// <summary>Max exclusive.</summary>
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
         /// <summary>Max inclusive.</summary>
-        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
+        public static float Range(float min, float max) => min + rng.Next(0, (1 << 24) + 1) / (float)(1 << 24) * (max - min);
     }
 }

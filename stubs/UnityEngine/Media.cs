@@ -79,7 +79,7 @@ namespace UnityEngine.Video
         public delegate void EventHandler(VideoPlayer source);
         public event EventHandler loopPointReached;
         public VideoClip clip { get; set; }
-        public double time { get; private set; }
+        double time;
 
         internal override void Tick(float dt)
         {

@@ -8,8 +8,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize { get; set; } = 5;
-        float? aspect_;
-        public float aspect { get => aspect_ ?? (float)Screen.width / Screen.height; set => aspect_ = value; }
+        public float aspect => (float)Screen.width / Screen.height;
 
         public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera")
             .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
@@ -118,10 +117,9 @@ namespace UnityEngine
 
     public class Rigidbody2D : Component
     {
-        public float mass { get; set; } = 1;
         public Vector2 velocity { get; set; }
-        /// <summary>A force acts for one physics step of 0.02 s.</summary>
-        public void AddForce(Vector2 force) => velocity += force * (0.02f / mass);
+        /// <summary>A force acts on a mass of 1 for one physics step of 0.02 s.</summary>
+        public void AddForce(Vector2 force) => velocity += force * 0.02f;
         internal override void Tick(float dt) => transform.position += (Vector3)(velocity * dt);
     }
 }

@@ -72,9 +72,9 @@ namespace UnityEngine
         public WWW(string url, WWWForm form) => Engine.Requests.Add((url, new Dictionary<string, string>(form.fields)));
     }
 
-    public enum KeyCode { K = 'k', L = 'l' }
+    public enum KeyCode { K = 'k' }
 
-    public enum DeviceOrientation { Unknown, Portrait }
+    public enum DeviceOrientation { Portrait }
 
     public class Gyroscope
     {
