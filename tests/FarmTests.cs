@@ -23,7 +23,7 @@ public class FarmTests
         gyro.texto = Host.Label("Datos");
         gyro.botonesLados = new[] { Host.Ui("Izquierda", null, typeof(ButtonPressed)), Host.Ui("Derecha", null, typeof(ButtonPressed)) };
         gyro.botonesLados[1].GetComponent<ButtonPressed>().opcion = 2;
-        gyro.backAux = Host.Ui("FondoAux");
+        gyro.backAux = Host.Ui("FondoAux", null, typeof(NoARPlease));
         gyro.nubes = Host.Make("Nubes");
         foreach (var g in gyro.botonesLados.Append(gyro.backAux).Append(gyro.nubes)) g.SetActive(false);
 
