@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -12,6 +11,7 @@ namespace UnityEngine
     {
         internal bool destroyed;
         public virtual string name { get; set; }
+        internal Object Copy() => (Object)MemberwiseClone();
 
         public static bool operator ==(Object a, Object b)
         {

@@ -208,7 +208,7 @@ namespace UnityEngine
             }
             foreach (var c in source.components.Where(c => !(c is Transform) && !c.destroyed))
             {
-                var clone = (Component)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, null);
+                var clone = (Component)c.Copy();
                 clone.gameObject = g;
                 if (clone is MonoBehaviour b) b.awoken = b.started = false;
                 g.components.Add(clone);
