@@ -102,7 +102,6 @@ namespace UnityEngine
             {
                 doomed.Remove(d);
                 if (d.obj is GameObject g) Remove(g);
-                else if (d.obj != null) { d.obj.destroyed = true; (d.obj as Component)?.gameObject.components.Remove((Component)d.obj); }
             }
             if (sceneToLoad == null) return;
             foreach (var g in Scene().Where(g => g.transform.parent == null && !g.kept).ToList()) Remove(g);
@@ -120,7 +119,7 @@ namespace UnityEngine
         internal static IEnumerable<GameObject> Scene() => all.Where(g => g.inScene).ToList();
 
         static IEnumerable<MonoBehaviour> Behaviours() =>
-            Scene().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(Live);
+            Scene().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(Live);
 
         static bool Live(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.inScene && b.gameObject.activeInHierarchy;
 
@@ -182,7 +181,7 @@ namespace UnityEngine
         }
 
         /// <summary>Copies the hierarchy with its components' field values, named "X(Clone)".</summary>
-        internal static GameObject Clone(GameObject original, Transform parent, bool world)
+        internal static GameObject Clone(GameObject original, Transform parent)
         {
             var copy = Copy(original, parent);
             copy.name = original.name + "(Clone)";
