@@ -72,18 +72,16 @@ public static class Host
         return g;
     }
 
-    public static GameObject Make(string name, Transform parent = null, params Type[] components)
-    {
-        var g = new GameObject(name);
-        g.transform.SetParent(parent, false);
-        foreach (var t in components) g.AddComponent(t);
-        return g;
-    }
+    public static GameObject Make(string name, Transform parent = null, params Type[] components) =>
+        Place(new GameObject(name), parent, components);
 
     /// <summary>A UI object: its transform is a RectTransform.</summary>
-    public static GameObject Ui(string name, Transform parent = null, params Type[] components)
+    public static GameObject Ui(string name, Transform parent = null, params Type[] components) =>
+        Place(new GameObject(name, typeof(RectTransform)), parent, components);
+
+    /// <summary>Parents first, so that a part of a prefab never wakes in the scene.</summary>
+    static GameObject Place(GameObject g, Transform parent, Type[] components)
     {
-        var g = new GameObject(name, typeof(RectTransform));
         g.transform.SetParent(parent, false);
         foreach (var t in components) g.AddComponent(t);
         return g;
