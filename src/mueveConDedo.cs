@@ -94,10 +94,11 @@ public class mueveConDedo : MonoBehaviour
     }
     /// <summary>
     /// Indexes with the decremented count, so with 5 lives vidaImage needs 5 entries, hidden from
-    /// last to first. Pelota also calls this.
+    /// last to first. Pelota also calls this. With no lives left it costs nothing.
     /// </summary>
     public void golpe()
     {
+        if (vidas == 0) return;
         vidas--;
         vidaImage[vidas].enabled = false;
     }

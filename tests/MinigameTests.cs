@@ -173,6 +173,20 @@ public class MinigameTests
     }
 
     [Fact]
+    public void A_good_item_missed_after_the_last_life_costs_nothing()
+    {
+        var player = Open<mueveConDedo>("atrapa", Catch, "Player");
+        for (int i = 0; i < 5; i++) player.SendMessage("OnTriggerEnter2D", Object.Instantiate(Dona).GetComponent<Collider2D>());
+        Engine.Frame();
+        var manzana = Object.Instantiate(Manzana, new Vector3(0, -5.99f, 0), Quaternion.identity);
+        Engine.Frames(3);
+        Assert.True(player.vidaImage.All(v => !v.enabled) && !manzana);
+        player.puntos = 40;
+        player.sumaMonedas();
+        Assert.Equal(254, Host.Get<Settings>("Settings").monedas);
+    }
+
+    [Fact]
     public void Without_a_good_item_caught_the_catch_game_pays_a_coin_per_10_points()
     {
         var player = Open<mueveConDedo>("atrapa", Catch, "Player");
