@@ -50,9 +50,9 @@ public class GyroCamera : MonoBehaviour
         cameraContainer = new GameObject("Camera Container");
         cameraContainer.transform.position = transform.position;
         transform.SetParent(cameraContainer.transform);
+        gyro = Input.gyro;
         if (SystemInfo.supportsGyroscope)
         {
-            gyro = Input.gyro;
             gyro.enabled = true;
         }
         cameraContainer.transform.rotation = Quaternion.Euler(0f, 0f, 0f);

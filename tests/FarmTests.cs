@@ -152,4 +152,21 @@ public class FarmTests
         Assert.Equal(358, gyro.transform.eulerAngles.y, 3);
         Assert.Equal(new Vector3(0, 0, 5), gyro.transform.position);
     }
+
+    [Fact]
+    public void With_a_rear_camera_and_no_gyroscope_the_side_buttons_turn_the_view()
+    {
+        Host.Scenes["granja"] = Farm;
+        Host.Start();
+        Engine.SupportsGyroscope = false;
+        Engine.Load("granja");
+        Engine.Frame();
+        var gyro = Host.Get<GyroCamera>("Main Camera");
+        Assert.True(gyro.botonesLados[0].activeSelf && ((WebCamTexture)gyro.background.texture).isPlaying);
+        var gira = gyro.botonesLados[0].GetComponent<ButtonPressed>();
+        gira.opcion = 3;
+        gira.OnPointerDown(new PointerEventData(EventSystem.current));
+        Engine.Frames(20);
+        Assert.Equal(20, gyro.transform.eulerAngles.y, 3);
+    }
 }
