@@ -18,11 +18,10 @@ public static class Host
 
     static readonly AudioClip Casa = new AudioClip { name = "casa" };
 
-    public static readonly string[] Garments =
-    {
-        "CABELLO_01_a", "ZAPATOS_02_a", "CAMISA_01", "PANTALONES_03",
-        "CABELLO01_S", "ZAPATO_02_S", "VESTIDO_02", "PANTALON_01_ELLA",
-    };
+    public static readonly string[] Garments = { "CAMISA_01", "PANTALONES_03", "VESTIDO_02", "PANTALON_01_ELLA" };
+
+    /// <summary>Hair and shoes: rigid pieces that CambiaRopa places under one bone, with no bones of their own.</summary>
+    static readonly string[] Pieces = { "CABELLO_01_a", "ZAPATOS_02_a", "CABELLO01_S", "ZAPATO_02_S" };
 
     /// <summary>A new game on a fresh engine (or a restart that keeps the saved keys), at "inicio".</summary>
     public static void Start(bool restart = false)
@@ -39,6 +38,7 @@ public static class Host
         Engine.Register("1/Personaje", Character());
         Engine.Register("PESA", Engine.Prefab("PESA"));
         foreach (var g in Garments) Engine.Register("Gear/" + g, Garment(g));
+        foreach (var g in Pieces) Engine.Register("Gear/" + g, Engine.Prefab(g));
         for (int i = 0; i < 8; i++) Engine.Register("0/Caras/" + i, new Texture { name = "cara" + i });
     }
 

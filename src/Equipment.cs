@@ -29,6 +29,7 @@ public class Equipment : MonoBehaviour
     public void AddEquipment(Item item)
     {
         RemoveEquipment(item);
+        PlayerPrefs.SetString(item.ItemType, item.Slug);
         puestos[item.ItemType] = new Stitcher().Stitch((GameObject)Resources.Load("Gear/" + item.Slug), gameObject);
     }
 

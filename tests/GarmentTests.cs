@@ -36,6 +36,25 @@ public class GarmentTests
     }
 
     [Fact]
+    public void A_garment_worn_in_the_house_binds_to_the_characters_bones_and_is_kept_on_restart()
+    {
+        Host.Start();
+        Engine.Load("main");
+        Engine.Frame();
+        PlayerPrefs.SetInt("TutCuarto", 1);
+        var personaje = GameObject.Find("Personaje");
+        personaje.GetComponent<ChangeGear>().EquipItem("Camisa", "VESTIDO_02");
+        Engine.Frame();
+        var bones = personaje.transform.Find("VESTIDO_02").GetComponent<SkinnedMeshRenderer>().bones;
+        Assert.Equal(new[] { "Modelo", "Hips", "Torso" }, bones.Select(b => b.parent.name));
+
+        Host.Start(restart: true);
+        Engine.Load("main");
+        Engine.Frame();
+        Assert.Equal(new[] { "VESTIDO_02", "PANTALONES_03" }, Worn(GameObject.Find("Personaje")));
+    }
+
+    [Fact]
     public void Equipping_a_type_that_no_entry_has_changes_nothing()
     {
         var personaje = PickCharacter();
