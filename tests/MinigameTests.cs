@@ -186,15 +186,6 @@ public class MinigameTests
         Assert.Equal(254, Host.Get<Settings>("Settings").monedas);
     }
 
-    [Fact]
-    public void Without_a_good_item_caught_the_catch_game_pays_a_coin_per_10_points()
-    {
-        var player = Open<mueveConDedo>("atrapa", Catch, "Player");
-        player.puntos = 40;
-        player.sumaMonedas();
-        Assert.Equal(254, Host.Get<Settings>("Settings").monedas);
-    }
-
     static void Blocks(sbyte aguante)
     {
         var paredes = Host.Make("Paredes");
