@@ -24,9 +24,9 @@ public class CaminaAnimal : MonoBehaviour
     void Update()
     {
         m_CurrentClipInfo = this.GetComponent<Animator>().GetCurrentAnimatorClipInfo(0);
-        // Needs a clip name of at least 6 characters and a clip playing on layer 0, or this
-        // throws.
-        m_ClipName = m_CurrentClipInfo[0].clip.name.Substring(0, 6);
+        // No clip on layer 0, or a clip name under 6 characters, matches neither walk nor turn.
+        m_ClipName = m_CurrentClipInfo.Length > 0 ? m_CurrentClipInfo[0].clip.name : string.Empty;
+        m_ClipName = m_ClipName.Substring(0, System.Math.Min(6, m_ClipName.Length));
         if (m_ClipName == "Camina") {
             if (!vaca) {
                 // Non-cow animals turn 180 degrees once each time a walk starts, so they walk back

@@ -323,8 +323,8 @@ public class ComidaManager : MonoBehaviour
                 Destroy(seleccionado.transform.GetChild(0).gameObject);
             }
 
-            // PonMonedas may undo the price just stored and set pobre, so the image is only placed
-            // when it passes.
+            // PonMonedas may undo the price and kcal just stored and set pobre, so the image is only
+            // placed when it passes.
             PonMonedas();
 
             if (!pobre)
@@ -533,11 +533,12 @@ public class ComidaManager : MonoBehaviour
 
     void PonMonedas()
     {
-        // If the total of all slots would go negative, the new price is replaced by auxPrecios and
-        // the food is rejected.
+        // If the total of all slots would go negative, the new price is replaced by auxPrecios, its
+        // kcal are cleared and the food is rejected.
         if ((monedasAux - (precios[0] + precios[1] + precios[2] + precios[3])) < 0)
         {
             precios[cachoPlato] = auxPrecios;
+            kcal[cachoPlato] = 0;
 
             aceptado = false;
             pobre = true;

@@ -31,6 +31,8 @@ public class DragAndThrow : MonoBehaviour
     }
     void OnMouseUp()
     {
+        // A ball already thrown is not thrown again.
+        if (aventado) return;
         GetComponent<Rigidbody>().useGravity = true;
         // The horizontal flick sets sideways speed and the vertical flick sets forward speed times
         // ThrowSpeed; ArchSpeed adds lift.

@@ -118,15 +118,13 @@ public class RegistroAux : MonoBehaviour
 		fondoTono.GetComponent<RectTransform>().anchorMin = tonos[tono].GetComponent<RectTransform>().anchorMin;
 		fondoTono.GetComponent<RectTransform>().anchorMax = tonos[tono].GetComponent<RectTransform>().anchorMax;
         piel.color = tonos[tono].GetComponent<Image>().color;
-        // Each channel is scaled by 256 and written as hex with no zero padding, so a channel
-        // below 16 gives one digit and a channel of 1.0 gives "100"; the string's length is not
-        // fixed.
-        var numero = (int) (tonos[tono].GetComponent<Image>().color.r * 256);
-        var temp = numero.ToString("X");
-        numero = (int)(tonos[tono].GetComponent<Image>().color.g * 256);
-        temp += numero.ToString("X");
-        numero = (int)(tonos[tono].GetComponent<Image>().color.b * 256);
-        temp += numero.ToString("X");
+        // Each channel is scaled by 255 and written as two hex digits, then "FF" for alpha.
+        var numero = (int) (tonos[tono].GetComponent<Image>().color.r * 255);
+        var temp = numero.ToString("X2");
+        numero = (int)(tonos[tono].GetComponent<Image>().color.g * 255);
+        temp += numero.ToString("X2");
+        numero = (int)(tonos[tono].GetComponent<Image>().color.b * 255);
+        temp += numero.ToString("X2");
         temp += "FF";
         PlayerPrefs.SetString("Color", temp);
 	}

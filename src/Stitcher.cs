@@ -4,8 +4,8 @@ using UnityEngine;
 public class Stitcher
 {
 	/// <summary>
-	/// Copies each skinned mesh from the clothing onto a new child of the avatar and rebinds its
-	/// bones to the avatar's bones by name.
+	/// Copies the clothing's first skinned mesh onto a new child of the avatar, each further one
+	/// onto a child of that, and rebinds their bones to the avatar's bones by name.
 	/// </summary>
 	public GameObject Stitch(GameObject sourceClothing, GameObject targetAvatar)
 	{
@@ -15,7 +15,7 @@ public class Stitcher
 		var partObject = AddChild(sourceClothing, targetAvatar.transform);
 		foreach (var item in skinnedMeshRenderers)
 		{
-			SkinnedMeshRenderer partRenderer = AddSkinnedMeshRenderer(item, partObject);
+			SkinnedMeshRenderer partRenderer = AddSkinnedMeshRenderer(item, partObject.GetComponent<SkinnedMeshRenderer>() == null ? partObject : AddChild(item.gameObject, partObject.transform));
 			partRenderer.bones = TranslateTransforms(item.bones, transformCatalog);
 		}
 		return partObject;

@@ -107,6 +107,12 @@ public class FarmTests
         pollo.GetComponent<Animator>().Play("VueltaPollo");
         Engine.Frames(11);
         Assert.Equal(180 - 10 * 37 * 0.02f, pollo.eulerAngles.y, 2);
+        pollo.GetComponent<Animator>().Play("Come");
+        Engine.Frames(2);
+        var y = pollo.eulerAngles.y;
+        pollo.GetComponent<Animator>().Play("CaminaPollo");
+        Engine.Frame();
+        Assert.Equal((y + 180) % 360, pollo.eulerAngles.y, 2);
     }
 
     class Close : System.Collections.Generic.IEqualityComparer<(float, float)>

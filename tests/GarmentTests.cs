@@ -64,14 +64,16 @@ public class GarmentTests
     }
 
     [Fact]
-    public void Stitcher_maps_a_bone_missing_in_the_avatar_to_null()
+    public void Stitcher_maps_a_bone_missing_in_the_avatar_to_null_and_copies_every_renderer()
     {
         Host.Start();
         var ropa = Engine.Prefab("Capa");
         ropa.AddComponent<SkinnedMeshRenderer>().bones = new[] { Host.Make("Hips", ropa.transform).transform, Host.Make("Ala", ropa.transform).transform };
         var avatar = Host.Make("Avatar");
         var hips = Host.Make("Hips", avatar.transform);
+        Host.Make("Manga", ropa.transform).AddComponent<SkinnedMeshRenderer>().bones = new[] { ropa.transform.Find("Hips") };
         var parte = new Stitcher().Stitch(ropa, avatar);
         Assert.Equal(new[] { hips.transform, null }, parte.GetComponent<SkinnedMeshRenderer>().bones);
+        Assert.Equal(new[] { hips.transform }, parte.transform.Find("Manga").GetComponent<SkinnedMeshRenderer>().bones);
     }
 }

@@ -92,6 +92,9 @@ public class KitchenTests
         Assert.Equal(new string[4], OnPlate(cm));
         Assert.Equal(2, cm.CarneN);
         Assert.Equal("10", cm.monedas.text);
+        cm.checaPlatoCompleto();
+        Engine.Frame();
+        Assert.Equal((0, 10), (Host.Get<Settings>("Settings").ingestaCalorica, Host.Get<Settings>("Settings").monedas));
     }
 
     [Fact]

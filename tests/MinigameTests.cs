@@ -68,6 +68,11 @@ public class MinigameTests
         Assert.True(rb.useGravity);
         Assert.Equal(4, rb.velocity.z, 3);
         Assert.Equal(2 - 9.81f * 0.02f, rb.velocity.y, 3);
+        Engine.PressMouse(Camera.main.WorldToScreenPoint(balon.transform.position));
+        Engine.Frame();
+        Engine.ReleaseMouse(Camera.main.WorldToScreenPoint(balon.transform.position));
+        Engine.Frame();
+        Assert.Equal(4, rb.velocity.z, 3);
 
         balon.SendMessage("OnTriggerEnter", Host.Get<BoxCollider>("Porteria"));
         Engine.Frame();

@@ -96,7 +96,7 @@ public class TitleFlowTests
         Assert.Equal(1 - 2.5f * 0.017142856f, cuerpo.Find("Hips/Spine/Chest/Torso/Panza").localScale.x, 4);
 
         aux.eligeColor(2);
-        Assert.Equal("100800FF", PlayerPrefs.GetString("Color"));
+        Assert.Equal("FF7F00FF", PlayerPrefs.GetString("Color"));
         Assert.Equal(new Color(1, 0.5f, 0), aux.piel.color);
         Assert.Equal(new Vector2(2 / 3f, 0), ((RectTransform)aux.fondoTono.transform).anchorMin);
     }

@@ -71,6 +71,8 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
         {
+            // Unity keeps one renderer an object: a second one is not added.
+            if (type == typeof(SkinnedMeshRenderer) && GetComponent<SkinnedMeshRenderer>() != null) return null;
             var c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
             components.Add(c);
