@@ -94,7 +94,8 @@ public class KitchenTests
         Assert.Equal("10", cm.monedas.text);
         cm.checaPlatoCompleto();
         Engine.Frame();
-        Assert.Equal((0, 10), (Host.Get<Settings>("Settings").ingestaCalorica, Host.Get<Settings>("Settings").monedas));
+        var settings = Host.Get<Settings>("Settings");
+        Assert.Equal((0, 10), (settings.ingestaCalorica, settings.monedas));
     }
 
     [Fact]
