@@ -219,16 +219,16 @@ public class ComidaManager : MonoBehaviour
 
                 switch (tipoAlimento)
                 {
-                    case (byte)0:
+                    case 0:
                         aux = "VERDURA";
                         break;
-                    case (byte)1:
+                    case 1:
                         aux = "FRUTA";
                         break;
-                    case (byte)2:
+                    case 2:
                         aux = "PROTEINA";
                         break;
-                    case (byte)3:
+                    case 3:
                         aux = "CEREAL";
                         break;
                 }

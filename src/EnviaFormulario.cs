@@ -80,8 +80,7 @@ public class EnviaFormulario : MonoBehaviour
         checaCampos();
         if (correcto)
         {
-            WWWForm web;
-            web = new WWWForm();
+            WWWForm web = new WWWForm();
             web.AddField("name", Nombre.text);
             web.AddField("mail", Mail.text);
             PlayerPrefs.SetString("Email", Mail.text);
@@ -102,7 +101,7 @@ public class EnviaFormulario : MonoBehaviour
             // request is created, whatever its outcome.
             if (PlayerPrefs.GetInt("Datos") == 0)
             {
-                WWW www = new WWW("https://forms.example/ws/ws.php", web);
+                new WWW("https://forms.example/ws/ws.php", web);
                 PlayerPrefs.SetInt("Datos", 1);
             }
             // Sexo.value is at least 1 here, so the byte is 0 or more.
@@ -161,10 +160,8 @@ public class EnviaFormulario : MonoBehaviour
         color = (byte)tono;
         fondoTono.GetComponent<RectTransform>().anchorMin = tonos[tono].GetComponent<RectTransform>().anchorMin;
         fondoTono.GetComponent<RectTransform>().anchorMax = tonos[tono].GetComponent<RectTransform>().anchorMax;
-        int bit;
-        bit = (int)(tonos[tono].GetComponent<Image>().color.r * 255);
-        string colorTono;
-        colorTono = bit.ToString("X2");
+        int bit = (int)(tonos[tono].GetComponent<Image>().color.r * 255);
+        string colorTono = bit.ToString("X2");
         bit = (int)(tonos[tono].GetComponent<Image>().color.g * 255);
         colorTono += bit.ToString("X2");
         bit = (int)(tonos[tono].GetComponent<Image>().color.b * 255);

@@ -73,7 +73,7 @@ public class GyroCamera : MonoBehaviour
         {
             // WebCamTexture size, mirroring and rotation can change after Play, so they are reread
             // every frame.
-            float ratio = (float)cam.width / (float)cam.height;
+            float ratio = (float)cam.width / cam.height;
             fit.aspectRatio = ratio;
 
             float scale = cam.videoVerticallyMirrored ? -1f : 1f;
