@@ -65,8 +65,8 @@ public class PonBloques : MonoBehaviour
                 x += .7f;
                 // Roughly: 0–10 gives an indestructible block, 91–99 a prize, and everything else
                 // a random breakable block.
-                byte anteriori = (byte)Random.Range(0, 100);
-                if (anteriori <= porcentaje)
+                byte tirada = (byte)Random.Range(0, 100);
+                if (tirada <= porcentaje)
                 {
                     GameObject aux = Instantiate(indestructible, new Vector3(x, y, 90), Quaternion.identity);
                     aux.transform.SetParent(contenedor.transform);
@@ -74,7 +74,7 @@ public class PonBloques : MonoBehaviour
 
                 }
                 //Premios.
-                else if (anteriori > 90)
+                else if (tirada > 90)
                 {
                     GameObject aux = Instantiate(premio, new Vector3(x, y, 90), Quaternion.identity);
                     aux.transform.SetParent(contenedor.transform);

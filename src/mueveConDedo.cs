@@ -13,7 +13,7 @@ public class mueveConDedo : MonoBehaviour
     public GameObject Home, reset;
     private GameObject settings;
     private bool muerto;
-    private bool tuny;
+    private bool atrapoBueno;
 
     // Use this for initialization
     void Start()
@@ -75,7 +75,7 @@ public class mueveConDedo : MonoBehaviour
             {
                 puntosSum();
                 GameObject.Find("Expulsa").GetComponent<SueltaCosas>().suenaBueno();
-                tuny = true;
+                atrapoBueno = true;
                 Destroy(col.gameObject);
             }
             if (col.tag == "Malo")
@@ -108,12 +108,12 @@ public class mueveConDedo : MonoBehaviour
         actualizaPuntos();
     }
     /// <summary>
-    /// tuny is set once any Bueno is caught, changing the rate from a coin per 10 points to a coin
-    /// per 4. For example, 40 points give 4 or 10 coins.
+    /// atrapoBueno is set once any Bueno is caught, changing the rate from a coin per 10 points to a
+    /// coin per 4. For example, 40 points give 4 or 10 coins.
     /// </summary>
     public void sumaMonedas()
     {
-        if (tuny)
+        if (atrapoBueno)
             settings.GetComponent<Settings>().AumentaMonedas(puntos / 4);
         else
             settings.GetComponent<Settings>().AumentaMonedas(puntos / 10);
